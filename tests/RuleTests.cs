@@ -103,10 +103,12 @@ public class FortressRules : Game
 		f.Andor.anim.length = 2;
 		f.Andor.isNextSet = true;
 		Play();
+		// Another fortress still on screen keeps the boss sound going.
+		s.Xevious.AndorSound++;
 		Scene.Run(3);
 		Assert.False(f.Andor.BodyObj.activeSelf);
-		Assert.False(s.Sound.BossSource.isPlaying);
-		Assert.Equal(0, s.Xevious.AndorSound);
+		Assert.True(s.Sound.BossSource.isPlaying);
+		Assert.Equal(1, s.Xevious.AndorSound);
 		Assert.False(s.Map.isAndoreGenesis[1]);
 		s.Map.MapPos = 63;
 		Scene.Run(0.1f);
@@ -377,8 +379,8 @@ public class EnemyBulletRules : Game
 		Assert.Same(s.Enemy.BulletMat[1], b.renderer.material);
 		Scene.Run(1);
 		Assert.True(b.transform.position.x < ship.x + 3.9f);
-		Vector3 above = s.CameraObj.transform.position + new Vector3(0, -20, 8.5f);
-		Assert.True(s.Enemy.isOutOfScreen(above, 0));
-		Assert.False(s.Enemy.isOutOfScreen(above, 0.1f));
+		Vector3 left = s.CameraObj.transform.position + new Vector3(-4.9f, -20, 0);
+		Assert.True(s.Enemy.isOutOfScreen(left, 0));
+		Assert.False(s.Enemy.isOutOfScreen(left, 0.1f));
 	}
 }
