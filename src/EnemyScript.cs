@@ -63,9 +63,7 @@ public class EnemyScript : MonoBehaviour {
 			if(EnemyBulletObj[i].activeSelf) continue;
 			EnemyBulletObj[i].transform.position = from;
 			EnemyBulletObj[i].transform.localScale = Vector3.one * size;
-			if(type < BulletMat.Length){
-				EnemyBulletObj[i].renderer.material = BulletMat[type];
-			}
+			EnemyBulletObj[i].renderer.material = BulletMat[type];
 			BulletVec[i] = (to - from).normalized;
 			BulletSpeedScale[i] = speed;
 			isHoming[i] = homing;

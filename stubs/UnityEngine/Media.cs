@@ -38,13 +38,12 @@ namespace UnityEngine
 		// Seconds that one run of any state takes.
 		public float length = 1;
 		AnimatorStateInfo current;
-		readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+		Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
 		internal override Component Clone()
 		{
 			var a = (Animator)base.Clone();
-			typeof(Animator).GetField(nameof(bools), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-				.SetValue(a, new Dictionary<string, bool>(bools));
+			a.bools = new Dictionary<string, bool>(bools);
 			return a;
 		}
 
