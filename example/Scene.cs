@@ -42,8 +42,9 @@ public class Scene
 	}
 
 	// The main camera with its scripts, the UI, the ground, the map, the ship and the bullet pools;
-	// stage i's enemy sets are GroundEnemySet[i - 1] and AirEnemySet[i - 1].
-	public static Scene Build(int stages = 8)
+	// stage i's enemy sets are GroundEnemySet[i - 1] and AirEnemySet[i - 1]. Nine stages, so that
+	// play past stage 8 saves the stage above 8 that unlocks the next level.
+	public static Scene Build(int stages = 9)
 	{
 		var s = new Scene();
 		s.CameraObj = Make("Main Camera", null, new Vector3(0, 20, 8));

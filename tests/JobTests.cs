@@ -25,9 +25,18 @@ public class JobTests : Game
 	public void ChoosesADifficulty()
 	{
 		Host.Clear();
-		PlayerPrefs.SetInt("CurrentStage0", 9);
+		PlayerPrefs.SetInt("CurrentStage0", 8);
 		PlayerPrefs.SetInt("CurrentStage1", 3);
 		PlayerPrefs.SetInt("HighScore1", 5000);
+		Scene first = Scene.Build();
+		Scene.Run(0.1f);
+		Assert.All(first.Levels.ButtonObj, b => Assert.False(b.activeSelf));
+		first.Map.SetCurrentStage(8);
+		Scene.Run(0.1f);
+		first.Player.PlayerSpeed = 102.4f;
+		Scene.Run(1);
+		Assert.Equal("STAGE 9", first.Map.StageText.text);
+		Host.Clear(keepSaves: true);
 		Scene s = Scene.Build();
 		Scene.Run(0.1f);
 		Assert.Equal(new[] { true, true, false }, s.Levels.ButtonObj.Select(b => b.activeSelf));

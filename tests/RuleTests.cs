@@ -24,7 +24,7 @@ public class MapRules : Game
 	{
 		Scene.Run(0.1f);
 		s.Levels.PushButton(2);
-		s.Map.SetCurrentStage(8);
+		s.Map.SetCurrentStage(9);
 		Scene.Run(0.1f);
 		Assert.Equal(3, s.Xevious.Level);
 		s.Player.PlayerSpeed = 102.4f;
