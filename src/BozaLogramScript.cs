@@ -9,7 +9,7 @@ public class BozaLogramScript : MonoBehaviour
 	public GameObject KoObjB;	//B機にアクセス用
 	public GameObject KoObjC;	//C機にアクセス用
 	public GameObject KoObjD;	//D機にアクセス用
-	public bool isBreak;		//ボザロガムが砕けてるかフラグ
+	public bool isBreak;		//ボザロガムが砕けたフラグ(子機に伝えたら戻す)
     public bool isRensa;        //RensaObjを順番に連鎖して破壊する用のフラグ
 	public GameObject[] RensaObj;
 	
@@ -49,6 +49,7 @@ public class BozaLogramScript : MonoBehaviour
                     KoObjD.GetComponent<GroundEnemy>().SetBreakTrigger();
                 }
             }
+            isBreak = false;
         }
 	}
 

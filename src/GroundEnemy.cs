@@ -507,7 +507,8 @@ public class GroundEnemy : MonoBehaviour
 		
 		if(isBossMask)
 		{
-		if(Physics.Raycast(ray, out hit,100f,BossMask))
+		RaycastHit BossHit;
+		if(Physics.Raycast(ray, out BossHit,100f,BossMask))
 		{
 			Flag = false;
 		}

@@ -66,7 +66,7 @@ public class TerraziScript : MonoBehaviour {
 								this.isShot = false;
 							}
 						}else{
-							int i = Random.Range(0,2);
+							int i = Random.Range(0,3);
 							if(this.isBlack == true){
 								i = 0;
 							}

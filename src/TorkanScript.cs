@@ -36,7 +36,7 @@ public class TorkanScript : MonoBehaviour {
 			this.PlayerVec.y = 0;
 			this.PlayerVec = this.PlayerVec.normalized;
 
-			float x = Random.Range(-2,2);
+			float x = Random.Range(-2,3);
 			this.OutVec = new Vector3(x,0f,1);
 			this.OutVec = this.OutVec.normalized;
 
@@ -74,6 +74,9 @@ public class TorkanScript : MonoBehaviour {
 						TransPos +=  this.OutVec* Time.deltaTime * 15;
 						transform.position = TransPos;
 					}
+				}else{
+					// 回転オブジェクトが無ければそのまま移動
+					transform.position += this.OutVec* Time.deltaTime * 15;
 				}
 			}else{
 				// 移動

@@ -171,6 +171,7 @@ public class JobTests : Game
 	{
 		GroundEnemy e = s.AddGroundEnemy(Ground, "Enemy", new Vector3(0, -2, 12));
 		e.levelOffset = 2;
+		e.isBossMask = true;
 		GroundEnemy far = s.AddGroundEnemy(Ground, "Far", new Vector3(0, -2, 40));
 		GroundShot turret = s.AddGroundShot(Ground, "Turret", new Vector3(3, -2, 14));
 		turret.levelOffset = 2;
@@ -181,6 +182,7 @@ public class JobTests : Game
 		Assert.False(far.MeshObj.activeSelf);
 		Scene.Run(0.6f);
 		Assert.True(Bullets > 0);
+		Assert.True(s.Enemy.EnemyBulletObj.First(b => b.activeSelf).transform.position.y < -1);
 		Scene.Run(18);
 		Assert.False(e.MeshObj.activeSelf);
 		Scene.Run(4);
