@@ -1,10 +1,10 @@
-// One short test for each job of the game, through its own scripts as the example joins them.
+// One short test for each thing the game does, through its own scripts as the example joins them.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-public class JobTests : Game
+public class PlayTests : Game
 {
 	[Fact]
 	public void StartsAGameAtTheTappedStage()
